@@ -39,6 +39,7 @@ public class Player : MonoBehaviour {
     public void SetGodMode()
     {
 	    godMode = true;
+	    timeGodMode = 0;
     }
 
 	private void DiePlayer(Player whoKillMe_player)
@@ -243,8 +244,7 @@ public class Player : MonoBehaviour {
 	}
 
 	void Update(){		
-		// The timer runs whether or not godMode is on, so god mode ends at the next 5 second
-		// boundary, which may be well under 5 seconds after SetGodMode.
+		// God mode ends 5 seconds after SetGodMode.
 		timeGodMode += Time.deltaTime;
 		if (timeGodMode >= 5f) {
 			timeGodMode = 0;

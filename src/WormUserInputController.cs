@@ -53,8 +53,7 @@ public class WormUserInputController : MonoBehaviour
             // joystick delta.
             Ray ray = new Ray(this.transform.position, this.transform.up);
             Vector3 currentTouchPositionInWorld = ray.GetPoint(1.0f);
-            // The joystick x is negated and y is used as is.
-            currentTouchPositionInWorld.x = currentTouchPositionInWorld.x + (-joystick.delta.x);
+            currentTouchPositionInWorld.x = currentTouchPositionInWorld.x + joystick.delta.x;
             currentTouchPositionInWorld.y = currentTouchPositionInWorld.y + (joystick.delta.y);
 
             float rotateZ = Mathf.Atan2(currentTouchPositionInWorld.y - pos.y, currentTouchPositionInWorld.x - pos.x) ;

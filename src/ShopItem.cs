@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class ShopItem
+{
+	public string id;
+	public float cost;
+}

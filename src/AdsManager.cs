@@ -104,13 +104,16 @@ public class AdsManager : MonoBehaviour
 
         AdBuddizBinding.SetAndroidPublisherKey(AdbuddizIdANDROID);
         AdBuddizBinding.SetIOSPublisherKey(AdbuddizIdIOS);
-        AdBuddizManager.didHideAd += DidHideAd;
         AdBuddizBinding.RewardedVideo.Fetch();
         AdBuddizBinding.CacheAds();
 
 
         string unityads = string.Empty;
+#if UNITY_IPHONE
+		unityads = UnityAdsIdIOS;
+#else
         unityads = UnityAdsIdANDROID;
+#endif
 
         Advertisement.Initialize(unityads);
 

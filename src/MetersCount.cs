@@ -73,6 +73,7 @@ public class MetersCount : MonoBehaviour
 			ManagerAchivment.instance.OnDriveMeters(_distance);
 		}
 
-		listPosition.Clear();
+		// The last sample stays to start the next batch's first segment.
+		listPosition.RemoveRange(0, Mathf.Max(listPosition.Count - 1, 0));
 	}
 }

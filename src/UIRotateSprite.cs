@@ -18,7 +18,6 @@ public class UIRotateSprite : MonoBehaviour
 
 	private void OnDisable()
 	{
-		lastTimeScale = Time.timeScale;
 		Time.timeScale = lastTimeScale;
 	}
 

@@ -108,6 +108,7 @@ public class UITank : MonoBehaviour
 
 	private void OnDestroy()
 	{
+		Shop.onBuySuccess -= OnBuyItem;
 		if(isMainPlayer)
 		{
 			AchievementsManager.OnLevelUp -= OnLevelUp;

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -64,6 +65,12 @@ public class MenuTests
 		Assert.Equal(0, AchievementsManager.XP);
 		Assert.Contains("rewarded", Play.Run("tap BuyADS"));
 		Assert.Equal(100, AchievementsManager.Gold);
+
+		// A reloaded menu leaves no handler of its destroyed cards on the static event.
+		Host.Load("menu");
+		Play.Run("wait 0.1");
+		var onBuySuccess = (Delegate)typeof(Shop).GetField("onBuySuccess", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		Assert.Equal(3, onBuySuccess.GetInvocationList().Length);
 	}
 
 	[Fact]
@@ -102,7 +109,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void TheSpinnerTurnsAndUnpausesTheTimeScale()
+	public void TheSpinnerTurnsUnpausesTheTimeScaleAndRestoresItWhenHidden()
 	{
 		Play.Load("menu");
 		Play.Run("wait 0.1");
@@ -112,5 +119,12 @@ public class MenuTests
 		Play.Run("wait 0.5");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(Mathf.Repeat(before - 84, 360), spinner.eulerAngles.z, 1);
+
+		spinner.gameObject.SetActive(false);
+		Time.timeScale = 0;
+		spinner.gameObject.SetActive(true);
+		Assert.Equal(1, Time.timeScale);
+		spinner.gameObject.SetActive(false);
+		Assert.Equal(0, Time.timeScale);
 	}
 }

@@ -180,6 +180,7 @@ namespace UnityEngine
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+		public static int Max(int a, int b) { return Math.Max(a, b); }
 
 		public static float Repeat(float t, float length)
 		{

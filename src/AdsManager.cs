@@ -88,14 +88,14 @@ public class AdsManager : MonoBehaviour
         // Load an Ad
         StartAppWrapper.loadAd();
 
-        TimeSpan t = LoadTimeDisableAds(keyDisableTimeBanner) - DateTime.Now;
-        if (t.TotalSeconds < 10)
+        TimeSpan bannerTimeLeft = LoadTimeDisableAds(keyDisableTimeBanner) - DateTime.Now;
+        if (bannerTimeLeft.TotalSeconds < 10)
         { 
             RequestAdMobBanner();
         }
 
-        TimeSpan t1 =  LoadTimeDisableAds(keyDisableTimeInter) - DateTime.Now;
-        if (t1.TotalSeconds >= 10)
+        TimeSpan interTimeLeft =  LoadTimeDisableAds(keyDisableTimeInter) - DateTime.Now;
+        if (interTimeLeft.TotalSeconds >= 10)
         {
             showAds = false;
         }

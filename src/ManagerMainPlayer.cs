@@ -55,8 +55,8 @@ public class ManagerMainPlayer : MonoBehaviour
 	{
 		level++;
 		var _levels = new List<LevelData>();
-		var array = levels.Split(';');
-		foreach (var item in array)
+		var entries = levels.Split(';');
+		foreach (var item in entries)
 		{
 			var data = item.Split(',');
 			var range = data[0].Split('-');

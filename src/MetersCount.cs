@@ -66,11 +66,11 @@ public class MetersCount : MonoBehaviour
 
 		// Only whole meters are reported and the fraction carries over: 2.7 reports 2 and keeps
 		// 0.7.
-		int _distance = Mathf.FloorToInt(distance);
-		if (_distance > 0)
+		int meters = Mathf.FloorToInt(distance);
+		if (meters > 0)
 		{
-			distance = distance - _distance;
-			ManagerAchivment.instance.OnDriveMeters(_distance);
+			distance = distance - meters;
+			ManagerAchivment.instance.OnDriveMeters(meters);
 		}
 
 		// The last sample stays to start the next batch's first segment.

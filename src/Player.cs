@@ -209,8 +209,8 @@ public class Player : MonoBehaviour {
 		}	
 	}
 
-	Vector3 TranslateZPosition(Vector3 prefabPozition, Vector3 newPoition){
-		return new Vector3 (newPoition.x, newPoition.y, prefabPozition.z);
+	Vector3 TranslateZPosition(Vector3 prefabPosition, Vector3 newPosition){
+		return new Vector3 (newPosition.x, newPosition.y, prefabPosition.z);
 	}
 
 	private void OnDisable()

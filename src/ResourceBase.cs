@@ -9,8 +9,8 @@ public class ResourceBase : MonoBehaviour {
 	public ObleRex.Shooter.Managers.PoolGameObjects poolTrack;
 	public int experiencePoints;
 
-	Vector3 TranslateZPosition(Vector3 prefabPozition, Vector3 newPoition){
-		return new Vector3 (newPoition.x, newPoition.y, prefabPozition.z);
+	Vector3 TranslateZPosition(Vector3 prefabPosition, Vector3 newPosition){
+		return new Vector3 (newPosition.x, newPosition.y, prefabPosition.z);
 	}
 
 	void Explosion(){
@@ -25,17 +25,17 @@ public class ResourceBase : MonoBehaviour {
 	}
 
 	void Start () {
-		bool flag = false;
+		bool isPlaced = false;
 		for (int i = 0; i < Game.resources.Count; i++) {
 			// Reuse the first slot whose object was destroyed so Game.resources does not keep
 			// growing.
 			if (Game.resources [i] == null) {
 				Game.resources [i] = gameObject;
-				flag = true;
+				isPlaced = true;
 				break;
 			}
 		}
-		if(!flag)
+		if(!isPlaced)
 			Game.resources.Add (gameObject);
 	}
 	

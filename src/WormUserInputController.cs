@@ -18,7 +18,7 @@ public class WormUserInputController : MonoBehaviour
     private Camera m_camera;
     private float horizontal;
     private float vertical;
-    private Vector3 engles = new Vector3();
+    private Vector3 angles = new Vector3();
     float z = 0.0f;
     private bool isTouchDownState = false;
 
@@ -38,11 +38,11 @@ public class WormUserInputController : MonoBehaviour
     {
         if(isTouchDownState)
         {
-            engles = this.transform.eulerAngles;
+            angles = this.transform.eulerAngles;
             // While a touch is held, keep turning toward the last touch angle at speedAngle
             // degrees per second.
-            engles.z = Mathf.MoveTowardsAngle(engles.z, z, Time.deltaTime * speedAngle);
-            this.transform.eulerAngles = engles;
+            angles.z = Mathf.MoveTowardsAngle(angles.z, z, Time.deltaTime * speedAngle);
+            this.transform.eulerAngles = angles;
         }
 
         if(isTwoJoystick && joystick.isMovingJoystick)
@@ -60,9 +60,9 @@ public class WormUserInputController : MonoBehaviour
             // lookAtDelta is added to the atan2 angle. A target straight to the right gives 0°,
             // and with the default of 90 the target z is 90.
             z = Mathf.Rad2Deg * rotateZ + lookAtDelta;
-            engles = this.transform.eulerAngles;
-            engles.z = Mathf.MoveTowardsAngle(engles.z, z, Time.deltaTime * speedAngle);
-            this.transform.eulerAngles = engles;
+            angles = this.transform.eulerAngles;
+            angles.z = Mathf.MoveTowardsAngle(angles.z, z, Time.deltaTime * speedAngle);
+            this.transform.eulerAngles = angles;
         }
     }
 
@@ -71,10 +71,10 @@ public class WormUserInputController : MonoBehaviour
         if (!isTwoJoystick)
         {
             Vector3 currentPos = this.transform.position;
-            Vector3 targetPos = m_camera.transform.position;
+            Vector3 cameraPos = m_camera.transform.position;
             Vector2 touchPos = ((PointerEventData)baseEventData).position;
             // The depth passed is camera y minus tank y.
-            Vector3 realWorldPoint = m_camera.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, targetPos.y - currentPos.y));
+            Vector3 realWorldPoint = m_camera.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, cameraPos.y - currentPos.y));
             float rotateZ = Mathf.Atan2(realWorldPoint.y - currentPos.y, realWorldPoint.x - currentPos.x);
             z = Mathf.Rad2Deg * rotateZ + lookAtDelta;
             // Only sets the target here. Update does the turning while the touch stays down.

@@ -86,8 +86,8 @@ public class ArenaTests
 		Assert.True(bot == null);
 		Assert.Equal(5, AchievementsManager.XP);
 		Assert.EndsWith(" killed " + bot.PlayerName, Object.FindObjectsOfType<Chat>()[0].text.text);
-		Assert.Equal(1, GameObject.Find("PoolExplosion").GetComponent<PoolGameObjects>().GetActiveObjecst());
-		Assert.Equal(1, GameObject.Find("PoolTrack").GetComponent<PoolGameObjects>().GetActiveObjecst());
+		Assert.Equal(1, GameObject.Find("PoolExplosion").GetComponent<PoolGameObjects>().GetActiveObjects());
+		Assert.Equal(1, GameObject.Find("PoolTrack").GetComponent<PoolGameObjects>().GetActiveObjects());
 
 		main.godMode = false;
 		main.transform.position = last.transform.position;
@@ -139,7 +139,7 @@ public class ArenaTests
 		Play.Run("wait 0.1");
 		Assert.True(resource == null);
 		Assert.Equal(1, AchievementsManager.XP);
-		Assert.Equal(1, GameObject.Find("PoolExplosion").GetComponent<PoolGameObjects>().GetActiveObjecst());
+		Assert.Equal(1, GameObject.Find("PoolExplosion").GetComponent<PoolGameObjects>().GetActiveObjects());
 		Assert.NotNull(GameObject.Find("Track(Clone)"));
 		Assert.Single(Game.resources, r => r != null);
 	}

@@ -97,7 +97,7 @@ namespace ObleRex.Shooter.Managers
             return goResult;
         }
 
-        public int GetActiveObjecst()
+        public int GetActiveObjects()
         {
             int iCount = 0;
             foreach (GameObject go in m_listGameObjects)

@@ -143,8 +143,7 @@ public class ManagerMainPlayer : MonoBehaviour
 		Transform child = transform.GetChild(indexSubling);
 		child.position = currentModel.transform.position;
 		// Looks up the panel by name, so a GameObject named "PanelTouch" must exist.
-		var _eventTrigger = GameObject.Find("PanelTouch");
-		var eventTrigger = _eventTrigger.GetComponent<EventTrigger>();
+		var eventTrigger = GameObject.Find("PanelTouch").GetComponent<EventTrigger>();
 		eventTrigger.triggers[0].callback.RemoveAllListeners();
 		eventTrigger.triggers[0].callback.AddListener(child.GetComponent<WormUserInputController>().OnTouchDown);
 

@@ -126,7 +126,7 @@ public class UITank : MonoBehaviour
 		string textLevlLabel = XLocalization.Get("Level");
 		// Locked cards always show 99. Others show the level plus one, so CurrentLvl 4 shows
 		// "Level: 5".
-		textLevlLabel += ": " + (isLockItem ? "99" : ((int)AchievementsManager.CurrentLvl + 1).ToString());
+		textLevlLabel += ": " + (isLockItem ? "99" : (AchievementsManager.CurrentLvl + 1).ToString());
 		textLevl.text = textLevlLabel;
 		
 		if (IsSelect)
@@ -200,7 +200,7 @@ public class UITank : MonoBehaviour
 
 				if(!isLockItem && btnLvlUp && btnLvlUp.IsActive())
 				{
-					if(AchievementsManager.CurrentLvl >= 99)
+					if(AchievementsManager.CurrentLvl >= AchievementsManager.MaxLevel)
 					{
 						btnLvlUp.gameObject.SetActive(false);
 					}

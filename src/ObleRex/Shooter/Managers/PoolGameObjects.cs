@@ -36,8 +36,7 @@ namespace ObleRex.Shooter.Managers
 
         public GameObject CreateNoActiveObject(Transform newParent = null)
         {
-            GameObject goResult = null;
-            goResult = Instantiate(goPrefab);
+            GameObject goResult = Instantiate(goPrefab);
             // The object is registered with the pool but left in the prefab's active state.
             goResult.transform.SetParent(newParent == null ? transform : newParent);
             m_listGameObjects.Add(goResult);

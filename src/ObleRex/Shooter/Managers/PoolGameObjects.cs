@@ -45,10 +45,8 @@ namespace ObleRex.Shooter.Managers
 
         public GameObject GetObject(Transform newParent = null)
         {
-            // In order not to get an error from. That what we clear the list
-            // and leave only existing objects. If the object is destroyed from,
-            // That will remain in the list and will remain null. Thus, each time,
-            // We take out our list only the existing elements
+            // A destroyed object stays in the list as null, so each time the list is rebuilt
+            // from the objects that still exist.
             m_listTemp.Clear();
             foreach (GameObject go in m_listGameObjects)
             {
